@@ -1,0 +1,44 @@
+using UnityEngine;
+
+public class Timer : MonoBehaviour
+{
+    // Whole seconds left in the round, as timeText shows them.
+    public int time = 60;
+    private float timeLeft = 60.0f;
+    private bool running = false;
+
+    public void StartTimer()
+    {
+        timeLeft = 60.0f;
+        time = 60;
+        running = true;
+    }
+
+    public void stopTimer(bool stop)
+    {
+        running = !stop;
+    }
+
+    public void retrystart()
+    {
+        StartTimer();
+    }
+
+    void Update()
+    {
+        BowAndArrow bow = GetComponent<BowAndArrow>();
+        // Counts only during a round, so a round lost on arrows leaves the timer standing.
+        if (!running || bow.gameState != BowAndArrow.GameStates.game)
+        {
+            return;
+        }
+        timeLeft -= Time.deltaTime;
+        time = Mathf.CeilToInt(timeLeft);
+        if (timeLeft <= 0)
+        {
+            time = 0;
+            running = false;
+            bow.GameOVer();
+        }
+    }
+}
