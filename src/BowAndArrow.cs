@@ -499,6 +499,20 @@ public class BowAndArrow : MonoBehaviour
                         }
                         prepareArrow();
                     }
+                    if (Input.GetMouseButtonUp(0) && arrowPrepared)
+                    {
+                        if (!stringReleaseSoundPlayed)
+                        {
+                            GetComponent<AudioSource>().PlayOneShot(stringRelease);
+                            stringReleaseSoundPlayed = true;
+                        }
+                        if (!arrowSwooshSoundPlayed)
+                        {
+                            GetComponent<AudioSource>().PlayOneShot(arrowSwoosh);
+                            arrowSwooshSoundPlayed = true;
+                        }
+                        shootArrow();
+                    }
 
                     break;
 

@@ -210,6 +210,7 @@ public class targetMovement : MonoBehaviour
 	{
 		if (Dead)
 		{
+			birdsDeadAnimation = true;
 			Vector3 localscalechange = gameobject.transform.localScale;
 			localscalechange.y = 1.5f;
 			localscalechange.x = 1.5f;

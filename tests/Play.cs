@@ -13,15 +13,21 @@ public class Play : IDisposable
     readonly TextWriter console = Console.Out;
     public Scene scene;
 
-    public Play(bool online = true)
+    public Play(bool online = true, bool introSeen = false)
     {
         Console.SetOut(printed);
+        if (introSeen)
+        {
+            File.WriteAllText(prefs, "BedBirds=0\n");
+        }
         Restart();
         scene.Run(online ? "network on" : "network off");
     }
 
     // A second run of the game on the same device.
     public void Restart() => scene = new Scene(prefs);
+
+    public BowAndArrow bow => scene.bow;
 
     public string Run(params string[] commands)
     {
