@@ -369,14 +369,7 @@ namespace UnityEngine
         internal void Send(string message, params object[] args)
         {
             MethodInfo method = GetType().GetMethod(message, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
-            try
-            {
-                method?.Invoke(this, args);
-            }
-            catch (TargetInvocationException e)
-            {
-                System.Runtime.ExceptionServices.ExceptionDispatchInfo.Capture(e.InnerException).Throw();
-            }
+            method?.Invoke(this, BindingFlags.DoNotWrapExceptions, null, args, null);
         }
     }
 
@@ -689,7 +682,7 @@ namespace UnityEngine
             }
             Physics.Step();
             input?.Invoke();
-            foreach (MonoBehaviour behaviour in Behaviours(objects).Where(b => !b.destroyed))
+            foreach (MonoBehaviour behaviour in Behaviours(objects))
             {
                 behaviour.Send("Update");
             }
