@@ -2,12 +2,12 @@ using UnityEngine;
 
 public class RotateArrow : MonoBehaviour
 {
-    private GameObject bow;
+    private BowAndArrow bow;
     private GameObject hitTarget;
 
     public void setBow(GameObject bow)
     {
-        this.bow = bow;
+        this.bow = bow.GetComponent<BowAndArrow>();
     }
 
     void Update()
@@ -25,9 +25,8 @@ public class RotateArrow : MonoBehaviour
         Vector3 position = transform.position;
         if (position.x > 20 || position.x < -20 || position.y < -Camera.main.orthographicSize)
         {
-            BowAndArrow bowScript = bow.GetComponent<BowAndArrow>();
-            bowScript.setPoints(0);
-            bowScript.createArrow(false);
+            bow.setPoints(0);
+            bow.createArrow(false);
         }
     }
 
@@ -49,9 +48,8 @@ public class RotateArrow : MonoBehaviour
         hitTarget = other.gameObject;
         // The arrow stops in the bird.
         Destroy(GetComponent<Rigidbody>());
-        BowAndArrow bowScript = bow.GetComponent<BowAndArrow>();
-        bowScript.deadTargetObject(hitTarget, transform.position);
-        bowScript.setPoints(points);
+        bow.deadTargetObject(hitTarget, transform.position);
+        bow.setPoints(points);
         // The bird falls for a second, then it respawns and a new arrow is nocked.
         Invoke("targetDone", 1.0f);
     }
@@ -59,7 +57,7 @@ public class RotateArrow : MonoBehaviour
     void targetDone()
     {
         respawnTarget();
-        bow.GetComponent<BowAndArrow>().createArrow(true);
+        bow.createArrow(true);
     }
 
     // A round that ends while the bird falls destroys this arrow first; the bird still respawns.
@@ -72,7 +70,7 @@ public class RotateArrow : MonoBehaviour
     {
         if (hitTarget != null && !hitTarget.CompareTag("eagleTagetTag"))
         {
-            bow.GetComponent<BowAndArrow>().HitTargetObject(hitTarget);
+            bow.HitTargetObject(hitTarget);
         }
         hitTarget = null;
     }

@@ -2,15 +2,15 @@ using UnityEngine;
 
 public class Timer : MonoBehaviour
 {
-    // Whole seconds left in the round, as timeText shows them.
-    public int time = 60;
     private float timeLeft = 60.0f;
     private bool running = false;
+
+    // Whole seconds left in the round, as timeText shows them.
+    public int time => Mathf.CeilToInt(timeLeft);
 
     public void StartTimer()
     {
         timeLeft = 60.0f;
-        time = 60;
         running = true;
     }
 
@@ -33,10 +33,8 @@ public class Timer : MonoBehaviour
             return;
         }
         timeLeft -= Time.deltaTime;
-        time = Mathf.CeilToInt(timeLeft);
         if (timeLeft <= 0)
         {
-            time = 0;
             running = false;
             bow.GameOVer();
         }
