@@ -145,7 +145,7 @@ public class Scene
         return canvas;
     }
 
-    // Runs one command; frames, network and the mouse's world point are the host's, the rest is
+    // Runs one command; frames, the frame rate, network and the mouse's world point are the host's, the rest is
     // delivered as input inside one frame.
     public string Run(string command)
     {
@@ -158,6 +158,9 @@ public class Scene
                 {
                     PlayerLoop.Frame();
                 }
+                break;
+            case "fps":
+                Time.deltaTime = 1f / int.Parse(argument);
                 break;
             case "down":
                 Input.mouseHeld = true;

@@ -410,10 +410,10 @@ public class BowAndArrow : MonoBehaviour
         if (startGhost)
         {
             // targetTime counts down from 4 s. Each target changes only on frames whose value
-            // lands inside one of the narrow windows below. A step larger than a window can pass
-            // over it.
+            // lands inside one of the windows below. The one at 2 s is one frame's step wide, so
+            // one frame each cycle lands in it at any frame rate.
             targetTime -= (Time.deltaTime);
-            if (targetTime >= 1.98f && targetTime <= 2.0f)
+            if (targetTime > 2.0f - Time.deltaTime && targetTime <= 2.0f)
             {
                 target2.GetComponent<targetMovement>().Appearence(false, target2);
                 Vector3 position3 = target2.transform.position;

@@ -156,8 +156,8 @@ namespace UnityEngine
 
     public static class Time
     {
-        // Every frame is 1/60 s of game time.
-        public static float deltaTime => 1f / 60;
+        // Every frame is 1/60 s of game time unless the host sets another frame rate.
+        public static float deltaTime { get; internal set; } = 1f / 60;
         public static float time { get; internal set; }
     }
 
@@ -633,6 +633,7 @@ namespace UnityEngine
             later.Clear();
             Resources.assets.Clear();
             Time.time = 0;
+            Time.deltaTime = 1f / 60;
             Application.quit = false;
             Application.online = null;
             Input.mouseHeld = Input.mouseReleased = false;

@@ -84,6 +84,15 @@ public class RoundTests
     }
 
     [Fact]
+    public void SecondBirdMovesTwoSecondsIntoEachCycleAtThirtyFramesASecond()
+    {
+        using Play play = new Play(introSeen: true);
+        play.Run("fps 30", "frames 1", "click play");
+        Assert.Contains("target2 -7.64,3.75 on", play.Run("frames 58"));
+        Assert.DoesNotContain("target2 -7.64,3.75", play.Run("frames 2"));
+    }
+
+    [Fact]
     public void PauseHoldsTheRoundAndLosingFocusPauses()
     {
         using Play play = new Play(introSeen: true);
