@@ -59,7 +59,7 @@ public class BowAndArrow : MonoBehaviour
     private bool stringPullSoundPlayed = false;
     private bool stringReleaseSoundPlayed = false;
     private bool arrowSwooshSoundPlayed = false;
-    private bool eaggleAttacSoundPlayed = false;
+    private bool eagleAttackSoundPlayed = false;
 
     //variables
     //bowstring
@@ -68,7 +68,7 @@ public class BowAndArrow : MonoBehaviour
     float arrowStartX;
     Vector3 stringRestPosition = new Vector3(-0.4f, -0.06f, 2);
     Vector3 stringPullout;
-    Ray mouseRay1;
+    Ray mouseRay;
     RaycastHit rayHit;
     float length;
     float posX = 0.0f;
@@ -77,7 +77,7 @@ public class BowAndArrow : MonoBehaviour
     private InterstitialAd interstitial;
     InterstitialAdStatus adMobInterstitialStatus = InterstitialAdStatus.AD_UN_INIT;
     private bool startAdShown;
-    bool isAdLoadde = false;
+    bool isAdShowing = false;
     private bool arrowShot = false;
     private bool arrowPrepared = false;
     private bool pauseGame;
@@ -99,14 +99,14 @@ public class BowAndArrow : MonoBehaviour
     public Image eaggleAttck;
     public GameObject puasebutton;
     public int score = 0;
-    private Vector3 buttomLeftPosition;
+    private Vector3 topLeftPosition;
     private bool isAdClose = false;
-    private bool isPaused;
+    private bool hasFocus;
     private Vector3 guiScale;
     private float scale;
     private bool showMoreApps;
 
-    bool EagleISLive;
+    bool eagleIsLive;
 
     private static Heyzap.HeyzapAds.NetworkCallbackListener ev;
 
@@ -144,14 +144,14 @@ public class BowAndArrow : MonoBehaviour
         // Called on every focus change. RequestInterstitial skips the call while a request is
         // loading or loaded.
         RequestInterstitial();
-        isPaused = focusStatus;
-        if (isPaused)
+        hasFocus = focusStatus;
+        if (hasFocus)
         {
             if (isAdClose)
             {
                 isAdClose = false;
             }
-            else if (isAdLoadde)
+            else if (isAdShowing)
             {
                 print("pause");
             }
@@ -294,15 +294,15 @@ public class BowAndArrow : MonoBehaviour
         float horzExtent = Camera.main.aspect * vertExtent;
         Bounds bounds = GetComponent<SpriteRenderer>().bounds;
 
-        // Calculate the screen's lower left for the dot collider's position
-        buttomLeftPosition = new Vector3(-horzExtent, vertExtent, 0) + Camera.main.transform.position;
+        // Calculate the screen's upper left for the dot collider's position
+        topLeftPosition = new Vector3(-horzExtent, vertExtent, 0) + Camera.main.transform.position;
         // Add dot size
-        buttomLeftPosition += new Vector3(bounds.size.x / 2, -bounds.size.y / 2, 0);
+        topLeftPosition += new Vector3(bounds.size.x / 2, -bounds.size.y / 2, 0);
         // Set the collider's position
         Vector3 myPosition = transform.position;
         // Start places the bow 2 units left of that corner. createArrow later moves it back onto
         // the corner x.
-        myPosition.x = buttomLeftPosition.x + -2;
+        myPosition.x = topLeftPosition.x + -2;
         transform.position = myPosition;
         // Add a component of line style
         bowStringLinerenderer = bowString.AddComponent<LineRenderer>();
@@ -331,16 +331,16 @@ public class BowAndArrow : MonoBehaviour
         {
             if (adState.Equals("show"))
             {
-                // While a Heyzap interstitial is on screen, isAdLoadde blocks the menu, play,
+                // While a Heyzap interstitial is on screen, isAdShowing blocks the menu, play,
                 // instruction and resume actions.
-                isAdLoadde = true;
+                isAdShowing = true;
 
             }
 
             if (adState.Equals("hide"))
             {
                 // Interstitial hid.
-                isAdLoadde = false;
+                isAdShowing = false;
 
                 gameState = GameStates.menu;
                 if (gameState != GameStates.over && gameState != GameStates.menu)
@@ -358,7 +358,7 @@ public class BowAndArrow : MonoBehaviour
 
             if (adState.Equals("failed"))
             {
-                isAdLoadde = false;
+                isAdShowing = false;
                 // Interstitial failed to load.
             }
             if (adState.Equals("available"))
@@ -368,7 +368,7 @@ public class BowAndArrow : MonoBehaviour
 
             if (adState.Equals("fetch_failed"))
             {
-                isAdLoadde = false;
+                isAdShowing = false;
                 // Interstitial failed to fetch.
             }
 
@@ -416,10 +416,10 @@ public class BowAndArrow : MonoBehaviour
             if (targetTime > 2.0f - Time.deltaTime && targetTime <= 2.0f)
             {
                 target2.GetComponent<targetMovement>().Appearence(false, target2);
-                Vector3 position3 = target2.transform.position;
-                position3.x = Random.Range(-7.35f, -0.8f);
-                position3.y = Random.Range(-1f, 3.8f);
-                target2.transform.position = position3;
+                Vector3 target2Position = target2.transform.position;
+                target2Position.x = Random.Range(-7.35f, -0.8f);
+                target2Position.y = Random.Range(-1f, 3.8f);
+                target2.transform.position = target2Position;
 
             }
             if (targetTime >= 2.9f && targetTime <= 3.1f)
@@ -433,21 +433,21 @@ public class BowAndArrow : MonoBehaviour
             if (targetTime <= 0.0f)
             {
                 target1.GetComponent<targetMovement>().Appearence(false, target1);
-                Vector3 position2 = target1.transform.position;
-                position2.x = Random.Range(0.72f, 3.47f);
-                position2.y = Random.Range(-1f, 3.8f);
-                target1.transform.position = position2;
+                Vector3 target1Position = target1.transform.position;
+                target1Position.x = Random.Range(0.72f, 3.47f);
+                target1Position.y = Random.Range(-1f, 3.8f);
+                target1.transform.position = target1Position;
                 targetTime = 4.0f;
             }
         }
 
         if (targetBed.gameObject.CompareTag("bedTargetTag") && (!PlayerPrefs.HasKey("BedBirds")))
         {
-            // buttomLeftPosition.x is negative on screen, so -buttomLeftPosition.x is the right
+            // topLeftPosition.x is negative on screen, so -topLeftPosition.x is the right
             // edge less half the sprite width (camera at x = 0). The intro runs when the bed bird
             // first moves into view from the right. initBedBirds then writes "BedBirds", so it
             // shows once per install.
-            if (targetBed.gameObject.transform.position.x < -buttomLeftPosition.x && !pauseGame)
+            if (targetBed.gameObject.transform.position.x < -topLeftPosition.x && !pauseGame)
             {
                 initBedBirds();
 
@@ -588,25 +588,25 @@ public class BowAndArrow : MonoBehaviour
     /// The eagle only drops 2 units. Other birds also drop 2, get the death animation at the hit
     /// point and are marked dead.
     /// </summary>
-    public void deadTargetObject(GameObject targateobject, Vector3 position)
+    public void deadTargetObject(GameObject targetObject, Vector3 position)
     {
-        if (targateobject.gameObject.CompareTag("eagleTagetTag"))
+        if (targetObject.gameObject.CompareTag("eagleTagetTag"))
         {
 
-            Vector3 position4 = targateobject.transform.position;
-            position4.y -= 2;
-            targateobject.transform.position = position4;
+            Vector3 targetPosition = targetObject.transform.position;
+            targetPosition.y -= 2;
+            targetObject.transform.position = targetPosition;
 
         }
         else
 
         {
-            Vector3 position5 = targateobject.transform.position;
-            position5.y -= 2;
-            targateobject.transform.position = position5;
+            Vector3 targetPosition = targetObject.transform.position;
+            targetPosition.y -= 2;
+            targetObject.transform.position = targetPosition;
             deadanimation.transform.position = position;
             deadanimation.SetActive(true);
-            targateobject.GetComponent<targetMovement>().TargetIsDead(true, targateobject);
+            targetObject.GetComponent<targetMovement>().TargetIsDead(true, targetObject);
         }
 
     }
@@ -615,36 +615,36 @@ public class BowAndArrow : MonoBehaviour
     /// Respawn spots: target1 goes to the right part of the field, target2 to the left, and the bed
     /// bird to x = 20, off screen to the right.
     /// </summary>
-    public void HitTargetObject(GameObject targateobject)
+    public void HitTargetObject(GameObject targetObject)
     {
         deadanimation.SetActive(false);
-        float xforset = 0.0f;
-        float yforset = 0.0f;
+        float respawnX = 0.0f;
+        float respawnY = 0.0f;
 
-        targateobject.GetComponent<targetMovement>().TargetIsDead(false, targateobject);
+        targetObject.GetComponent<targetMovement>().TargetIsDead(false, targetObject);
 
-        if (targateobject.gameObject == target1)
+        if (targetObject.gameObject == target1)
         {
-            xforset = Random.Range(0.72f, 3.47f);
-            yforset = Random.Range(-1f, 3.57f);
+            respawnX = Random.Range(0.72f, 3.47f);
+            respawnY = Random.Range(-1f, 3.57f);
         }
 
-        if (targateobject.gameObject == target2)
+        if (targetObject.gameObject == target2)
         {
-            xforset = Random.Range(-7.35f, -0.8f);
-            yforset = Random.Range(-1f, 3.7f);
+            respawnX = Random.Range(-7.35f, -0.8f);
+            respawnY = Random.Range(-1f, 3.7f);
         }
 
-        if (targateobject.gameObject.CompareTag("bedTargetTag"))
+        if (targetObject.gameObject.CompareTag("bedTargetTag"))
         {
-            xforset = 20;
-            yforset = Random.Range(4.5f, 0f);
+            respawnX = 20;
+            respawnY = Random.Range(4.5f, 0f);
         }
 
-        Vector3 position = targateobject.transform.position;
-        position.x = xforset;
-        position.y = yforset;
-        targateobject.transform.position = position;
+        Vector3 position = targetObject.transform.position;
+        position.x = respawnX;
+        position.y = respawnY;
+        targetObject.transform.position = position;
 
     }
     public void createArrow(bool hitTarget)
@@ -667,7 +667,7 @@ public class BowAndArrow : MonoBehaviour
 
         }
         Vector3 position = transform.position;
-        position.x = buttomLeftPosition.x + (0);
+        position.x = topLeftPosition.x + (0);
         transform.position = position;
         arrow = Instantiate(arrowPrefab, Vector3.zero, Quaternion.identity) as GameObject;
         arrow.name = "arrow";
@@ -722,26 +722,26 @@ public class BowAndArrow : MonoBehaviour
 
     public void prepareArrow()
     {
-        this.mouseRay1 = Camera.main.ScreenPointToRay(Input.mousePosition);
+        this.mouseRay = Camera.main.ScreenPointToRay(Input.mousePosition);
 
 
 
-        if (Physics.Raycast(this.mouseRay1, out this.rayHit, 200f) && !this.arrowShot)
+        if (Physics.Raycast(this.mouseRay, out this.rayHit, 200f) && !this.arrowShot)
         {
         }
-        if (Physics.Raycast(this.mouseRay1, out this.rayHit, 50f) && !this.arrowShot)
+        if (Physics.Raycast(this.mouseRay, out this.rayHit, 50f) && !this.arrowShot)
         {
         }
-        if (Physics.Raycast(this.mouseRay1, out this.rayHit, 400f) && !this.arrowShot)
+        if (Physics.Raycast(this.mouseRay, out this.rayHit, 400f) && !this.arrowShot)
         {
         }
-        if (Physics.Raycast(this.mouseRay1, out this.rayHit, 500f) && !this.arrowShot)
+        if (Physics.Raycast(this.mouseRay, out this.rayHit, 500f) && !this.arrowShot)
         {
         }
 
         // Only this 100-unit raycast aims the bow. Without a hit, the last angle stays and the
         // arrow is still marked prepared.
-        if (Physics.Raycast(this.mouseRay1, out this.rayHit, 100f) && !this.arrowShot)
+        if (Physics.Raycast(this.mouseRay, out this.rayHit, 100f) && !this.arrowShot)
         {
             this.posX = rayHit.point.x;
             this.posY = rayHit.point.y;
@@ -789,12 +789,12 @@ public class BowAndArrow : MonoBehaviour
             // nothing.
             if (score > 100)
             {
-                int palyerScoreandVaule = (score / 100);
+                int hundreds = (score / 100);
                 print("score==" + score);
                 print("palye==" + PlayerPrefs.GetInt("Scoreup100"));
-                if (palyerScoreandVaule > PlayerPrefs.GetInt("Scoreup100"))
+                if (hundreds > PlayerPrefs.GetInt("Scoreup100"))
                 {
-                    PlayerPrefs.SetInt("Scoreup100", palyerScoreandVaule);
+                    PlayerPrefs.SetInt("Scoreup100", hundreds);
 
                     if (!pauseGame)
                     {
@@ -809,9 +809,9 @@ public class BowAndArrow : MonoBehaviour
         {
             score += points;
             // A 100-point hit raises the stored count by one, whatever the score.
-            int palyerScoreandVaule = PlayerPrefs.GetInt("Scoreup100");
-            palyerScoreandVaule++;
-            PlayerPrefs.SetInt("Scoreup100", palyerScoreandVaule);
+            int hundreds = PlayerPrefs.GetInt("Scoreup100");
+            hundreds++;
+            PlayerPrefs.SetInt("Scoreup100", hundreds);
         }
         if (points == -1)
         {
@@ -860,7 +860,7 @@ public class BowAndArrow : MonoBehaviour
 
     public void showInstructions()
     {
-        if (isAdLoadde)
+        if (isAdShowing)
         { return; }
         menuCanvas.enabled = false;
         instructionsCanvas.enabled = true;
@@ -879,7 +879,7 @@ public class BowAndArrow : MonoBehaviour
 
     public void GotoMenuCnavas()
     {
-        if (isAdLoadde)
+        if (isAdShowing)
         {
             print("gotomenu");
             return;
@@ -907,7 +907,7 @@ public class BowAndArrow : MonoBehaviour
     /// </summary>
     public void PlayStart()
     {
-        if (isAdLoadde)
+        if (isAdShowing)
         {
             return;
         }
@@ -946,7 +946,7 @@ public class BowAndArrow : MonoBehaviour
 
     public void startGame()
     {
-        if (isAdLoadde)
+        if (isAdShowing)
         {
             return;
         }
@@ -1081,13 +1081,13 @@ public class BowAndArrow : MonoBehaviour
     }
 
     /// <summary>
-    /// Toggles pause. While an ad is on screen (isAdLoadde), unpausing is ignored.
+    /// Toggles pause. While an ad is on screen (isAdShowing), unpausing is ignored.
     /// </summary>
     public void stopAnimation()
     {
         if (pauseGame)
         {
-            if (isAdLoadde)
+            if (isAdShowing)
             { return; }
 
             ResumeCanvas.enabled = false;
@@ -1139,13 +1139,13 @@ public class BowAndArrow : MonoBehaviour
         // More apps is offered only while paused, after a fresh connectivity check.
         if (pauseGame)
         {
-            InternetChecker script = gameObject.GetComponent<InternetChecker>();
-            script.CheckInternet();
-            if (script.IntenetAvalable)
+            InternetChecker internetChecker = gameObject.GetComponent<InternetChecker>();
+            internetChecker.CheckInternet();
+            if (internetChecker.IntenetAvalable)
             {
                 showMoreApps = true;
-                ChartboostIntegration script1 = gameObject.GetComponent<ChartboostIntegration>();
-                script1.ShowChartboostMoreApps();
+                ChartboostIntegration chartboost = gameObject.GetComponent<ChartboostIntegration>();
+                chartboost.ShowChartboostMoreApps();
             }
             else
             {
@@ -1170,10 +1170,10 @@ public class BowAndArrow : MonoBehaviour
 
     public void ShowCrossPromosion()
     {
-        InternetChecker script = gameObject.GetComponent<InternetChecker>();
+        InternetChecker internetChecker = gameObject.GetComponent<InternetChecker>();
 
         // Uses whatever result the last CheckInternet call left.
-        if (script.IntenetAvalable)
+        if (internetChecker.IntenetAvalable)
         {
             string adTag = this.adTag();
             Heyzap.HZInterstitialAd.Show();
@@ -1183,9 +1183,9 @@ public class BowAndArrow : MonoBehaviour
 
     public void ShowAd()
     {
-        InternetChecker script = gameObject.GetComponent<InternetChecker>();
-        script.CheckInternet();
-        if (script.IntenetAvalable)
+        InternetChecker internetChecker = gameObject.GetComponent<InternetChecker>();
+        internetChecker.CheckInternet();
+        if (internetChecker.IntenetAvalable)
         {
             string adTag = this.adTag();
 
