@@ -302,7 +302,7 @@ public class BowAndArrow : MonoBehaviour
         Vector3 myPosition = transform.position;
         // Start places the bow 2 units left of that corner. createArrow later moves it back onto
         // the corner x.
-        myPosition.x = topLeftPosition.x + -2;
+        myPosition.x = topLeftPosition.x - 2;
         transform.position = myPosition;
         // Add a component of line style
         bowStringLinerenderer = bowString.AddComponent<LineRenderer>();
@@ -412,7 +412,7 @@ public class BowAndArrow : MonoBehaviour
             // targetTime counts down from 4 s. Each target changes only on frames whose value
             // lands inside one of the windows below. The one at 2 s is one frame's step wide, so
             // one frame each cycle lands in it at any frame rate.
-            targetTime -= (Time.deltaTime);
+            targetTime -= Time.deltaTime;
             if (targetTime > 2.0f - Time.deltaTime && targetTime <= 2.0f)
             {
                 target2.GetComponent<targetMovement>().Appearence(false, target2);
@@ -441,13 +441,13 @@ public class BowAndArrow : MonoBehaviour
             }
         }
 
-        if (targetBed.gameObject.CompareTag("bedTargetTag") && (!PlayerPrefs.HasKey("BedBirds")))
+        if (targetBed.CompareTag("bedTargetTag") && !PlayerPrefs.HasKey("BedBirds"))
         {
             // topLeftPosition.x is negative on screen, so -topLeftPosition.x is the right
             // edge less half the sprite width (camera at x = 0). The intro runs when the bed bird
             // first moves into view from the right. initBedBirds then writes "BedBirds", so it
             // shows once per install.
-            if (targetBed.gameObject.transform.position.x < -topLeftPosition.x && !pauseGame)
+            if (targetBed.transform.position.x < -topLeftPosition.x && !pauseGame)
             {
                 initBedBirds();
 
@@ -554,7 +554,7 @@ public class BowAndArrow : MonoBehaviour
 
     public void showScore()
     {
-        scoreText.text = string.Empty + score.ToString();
+        scoreText.text = score.ToString();
 
     }
 
@@ -590,7 +590,7 @@ public class BowAndArrow : MonoBehaviour
     /// </summary>
     public void deadTargetObject(GameObject targetObject, Vector3 position)
     {
-        if (targetObject.gameObject.CompareTag("eagleTagetTag"))
+        if (targetObject.CompareTag("eagleTagetTag"))
         {
 
             Vector3 targetPosition = targetObject.transform.position;
@@ -623,19 +623,19 @@ public class BowAndArrow : MonoBehaviour
 
         targetObject.GetComponent<targetMovement>().TargetIsDead(false, targetObject);
 
-        if (targetObject.gameObject == target1)
+        if (targetObject == target1)
         {
             respawnX = Random.Range(0.72f, 3.47f);
             respawnY = Random.Range(-1f, 3.57f);
         }
 
-        if (targetObject.gameObject == target2)
+        if (targetObject == target2)
         {
             respawnX = Random.Range(-7.35f, -0.8f);
             respawnY = Random.Range(-1f, 3.7f);
         }
 
-        if (targetObject.gameObject.CompareTag("bedTargetTag"))
+        if (targetObject.CompareTag("bedTargetTag"))
         {
             respawnX = 20;
             respawnY = Random.Range(4.5f, 0f);
@@ -667,7 +667,7 @@ public class BowAndArrow : MonoBehaviour
 
         }
         Vector3 position = transform.position;
-        position.x = topLeftPosition.x + (0);
+        position.x = topLeftPosition.x;
         transform.position = position;
         arrow = Instantiate(arrowPrefab, Vector3.zero, Quaternion.identity) as GameObject;
         arrow.name = "arrow";
@@ -711,7 +711,7 @@ public class BowAndArrow : MonoBehaviour
             print("x" + transform.rotation.eulerAngles.x + "y" + transform.rotation.eulerAngles.y + "z" + transform.rotation.eulerAngles.z);
             // Velocity change along the bow's local +x. length was just set to 0.08, so every shot
             // leaves at 350 * 0.08 = 28 units/s, whatever the pull distance.
-            arrow.GetComponent<Rigidbody>().AddForce((Quaternion.Euler(new Vector3(transform.rotation.eulerAngles.x, transform.rotation.eulerAngles.y , transform.rotation.eulerAngles.z - 0))) * new Vector3(350f * length, 0, 0), ForceMode.VelocityChange);
+            arrow.GetComponent<Rigidbody>().AddForce(Quaternion.Euler(transform.rotation.eulerAngles) * new Vector3(350f * length, 0, 0), ForceMode.VelocityChange);
         }
 
         arrowPrepared = false;
@@ -756,7 +756,7 @@ public class BowAndArrow : MonoBehaviour
                 transform.eulerAngles = new Vector3(0, 0, angle);
                 // Pull strength is distance / 5, clamped to 0..1. A 3-unit drag gives 0.6, and
                 // anything from 5 units up gives 1.
-                length = (dir.magnitude) / 5;
+                length = dir.magnitude / 5;
                 length = Mathf.Clamp(length, 0f, 1f);
             }
             else
@@ -789,7 +789,7 @@ public class BowAndArrow : MonoBehaviour
             // nothing.
             if (score > 100)
             {
-                int hundreds = (score / 100);
+                int hundreds = score / 100;
                 print("score==" + score);
                 print("palye==" + PlayerPrefs.GetInt("Scoreup100"));
                 if (hundreds > PlayerPrefs.GetInt("Scoreup100"))
@@ -986,15 +986,11 @@ public class BowAndArrow : MonoBehaviour
         position.x = -7.64f;
         position.y = 3.75f;
         target2.transform.position = position;
-        position.x = -6.913f;
-        position.y = 3.5f;
 
         position = targetBed.transform.position;
         position.x = 19.05f;
         position.y = -1.76f;
         targetBed.transform.position = position;
-        position.x = 30.0f;
-        position.y = 4.0f;
     }
     public void showMenu()
     {
@@ -1175,7 +1171,6 @@ public class BowAndArrow : MonoBehaviour
         // Uses whatever result the last CheckInternet call left.
         if (internetChecker.IntenetAvalable)
         {
-            string adTag = this.adTag();
             Heyzap.HZInterstitialAd.Show();
         }
     }
@@ -1187,7 +1182,6 @@ public class BowAndArrow : MonoBehaviour
         internetChecker.CheckInternet();
         if (internetChecker.IntenetAvalable)
         {
-            string adTag = this.adTag();
 
             // With no loaded AdMob interstitial nothing is shown and play goes on.
             if (interstitial.IsLoaded())

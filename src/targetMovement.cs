@@ -144,14 +144,14 @@ public class targetMovement : MonoBehaviour
 	    {
 			// The shared anim field now points at the passed object's Animator, and later Play
 			// calls go to that one.
-			anim = gameobject.gameObject.GetComponent<Animator>();
+			anim = gameobject.GetComponent<Animator>();
 			if (anim.GetCurrentAnimatorStateInfo(0).IsName("BirdFlyAnimation"))
 			{
-				this.gameObject.gameObject.GetComponent<Animator>().Play("BirdAppearAnimation", -1, 0f);
+				GetComponent<Animator>().Play("BirdAppearAnimation", -1, 0f);
 			}
 			else if (anim.GetCurrentAnimatorStateInfo(0).IsName("GreenBirdFlyAnimation"))
             {
-				this.gameObject.gameObject.GetComponent<Animator>().Play("BirdGreenAppearAnimation", -1, 0f);
+				GetComponent<Animator>().Play("BirdGreenAppearAnimation", -1, 0f);
 			}
 		}
 		else
@@ -161,11 +161,11 @@ public class targetMovement : MonoBehaviour
 			// is picked about half the time.
 			if (r < 1.5f)
 			{
-				this.gameObject.gameObject.GetComponent<Animator>().Play("GreenBirdFlyAnimation", -1, 0f);
+				GetComponent<Animator>().Play("GreenBirdFlyAnimation", -1, 0f);
 			}
 			else
             {
-				this.gameObject.gameObject.GetComponent<Animator>().Play("BirdFlyAnimation", -1, 0f);
+				GetComponent<Animator>().Play("BirdFlyAnimation", -1, 0f);
 			} 
 		}
 	}
@@ -175,15 +175,15 @@ public class targetMovement : MonoBehaviour
 		if (stop)
 		{
 			birdsAnimation = false;
-			if (gameobject.gameObject.CompareTag("Target Tag"))
+			if (gameobject.CompareTag("Target Tag"))
 			{
 				anim.Play("BirdIdleAnimation", -1, 0f);
 			}
-			if (gameobject.gameObject.CompareTag("bedTargetTag"))
+			if (gameobject.CompareTag("bedTargetTag"))
 			{
 				anim.Play("bedBirdIdleAnimation", -1, 0f);
 			}
-			if (gameobject.gameObject.CompareTag("goodTargetTag"))
+			if (gameobject.CompareTag("goodTargetTag"))
 			{
 				anim.Play("goodBirdfFlyAnimation", -1, 0f);
 			}
@@ -191,15 +191,15 @@ public class targetMovement : MonoBehaviour
 		else
 		{
 			birdsAnimation = true;
-			if (gameobject.gameObject.CompareTag("Target Tag"))
+			if (gameobject.CompareTag("Target Tag"))
 			{
 				anim.Play("BirdFlyAnimation", -1, 0f);
 			}
-			if (gameobject.gameObject.CompareTag("bedTargetTag"))
+			if (gameobject.CompareTag("bedTargetTag"))
 			{
 				anim.Play("bedBirdFlyAnimation", -1, 0f);
 			}
-			if (gameobject.gameObject.CompareTag("goodTargetTag"))
+			if (gameobject.CompareTag("goodTargetTag"))
 			{
 				anim.Play("goodBirdfFlyAnimation", -1, 0f);
 			}
@@ -215,15 +215,15 @@ public class targetMovement : MonoBehaviour
 			localscalechange.y = 1.5f;
 			localscalechange.x = 1.5f;
 			gameobject.transform.localScale= localscalechange;
-			if (gameobject.gameObject.CompareTag("Target Tag"))
+			if (gameobject.CompareTag("Target Tag"))
 			{
 				anim.Play("BirdDeadAnimation", -1, 0f);
 			}
-			if (gameobject.gameObject.CompareTag("bedTargetTag"))
+			if (gameobject.CompareTag("bedTargetTag"))
 			{
 				anim.Play("bedBirdDeadAnimation", -1, 0f);
 			}
-			if (gameobject.gameObject.CompareTag("goodTargetTag"))
+			if (gameobject.CompareTag("goodTargetTag"))
 			{
 				anim.Play("goodBirdDeadAnimation", -1, 0f);
 			}
@@ -244,15 +244,15 @@ public class targetMovement : MonoBehaviour
 				localscalechange.x = -1.5f;
 			}
 			gameobject.transform.localScale = localscalechange;
-			if (gameobject.gameObject.CompareTag("Target Tag"))
+			if (gameobject.CompareTag("Target Tag"))
 			{
 				anim.Play("BirdFlyAnimation", -1, 0f);
 			}
-			if (gameobject.gameObject.CompareTag("bedTargetTag"))
+			if (gameobject.CompareTag("bedTargetTag"))
 			{
 				anim.Play("bedBirdFlyAnimation", -1, 0f);
 			}
-			if (gameobject.gameObject.CompareTag("goodTargetTag"))
+			if (gameobject.CompareTag("goodTargetTag"))
 			{
 				anim.Play("goodBirdfFlyAnimation", -1, 0f);
 			}
