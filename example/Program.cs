@@ -145,8 +145,8 @@ public class Scene
         return canvas;
     }
 
-    // Runs one command; frames, the frame rate, network and the mouse's world point are the host's, the rest is
-    // delivered as input inside one frame.
+    // Runs one command; frames, the frame rate, network and the mouse's world point are the host's,
+    // the rest is delivered as input inside one frame.
     public string Run(string command)
     {
         string[] words = command.Split(' ', StringSplitOptions.RemoveEmptyEntries);
