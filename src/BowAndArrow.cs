@@ -387,10 +387,6 @@ public class BowAndArrow : MonoBehaviour
         Invoke("afterDelayShowAd", 1.0f);
 
     }
-    private string adTag()
-    {
-        return "default";
-    }
 
     void OnCollisionEnter(Collision other)
     {
